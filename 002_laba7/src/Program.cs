@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+
+namespace laba7
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            FileStream f1 = new FileStream("TR.txt", FileMode.Open, FileAccess.Read);
+            StreamReader r = new StreamReader(f1);
+                int n = 190;
+            int clu = 150;
+            double z;
+            double z1;
+            double dis1;
+            double dis2;
+            double dis;
+            double[] it = new double[n];
+            int i;
+            int j;
+            
+            int l = 1;
+
+            for (i = 0; i < n; i++)
+            {
+
+                string line_s = r.ReadLine();
+                // Parsing follows the current culture's decimal separator.
+                it[i] = Convert.ToDouble(line_s);
+
+
+
+            }
+            r.Close();
+            FileStream fout = new FileStream("Ri.txt", FileMode.Create, FileAccess.Write);
+            StreamWriter w = new StreamWriter(fout);
+            double[] R = new double[clu];
+
+            for (i = 0; i < clu; i++)
+            {
+                dis1 = 0;
+                dis2 = 0;
+                z = 0;
+                z1 = 0;
+                dis = 0;
+
+                // Each lag compares two overlapping windows of n - l values: it[l..n-1], and
+                // it[0..n-l-1] shifted back by l. Each window gets its own mean and deviation.
+                for (j = l; j < n; j++)
+                {
+
+                    dis1 = dis1 + it[j];
+
+
+                }
+                for (j = 0; j < n - l; j++)
+                {
+                    dis2 = dis2 + it[j];
+
+                }
+
+                dis1 = dis1 / (n - l);
+                dis2 = dis2 / (n - l);
+
+                for (j = l; j < n; j++)
+                {
+                    z = z + Math.Pow((it[j] - dis1), 2);
+                }
+                for (j = 0; j < n - l; j++)
+                {
+                    z1 = z1 + Math.Pow((it[j] - dis2), 2);
+                }
+                z = Math.Sqrt(z / (n - l - 1));
+                z1 = Math.Sqrt(z1 / (n - l - 1));
+                
+
+                for (j = l; j < (n); j++)
+                {
+
+                    dis = dis + ((it[j] - dis1) * (it[j - l] - dis2));
+                }
+                // The sum is divided by n - l while z and z1 use n - l - 1, so the result is not
+                // bounded exactly by ±1. At l = 1 that is 189 against 188.
+                R[i] = dis / ((n - l) * z * z1);
+                // l stays equal to i + 1, so R[i] holds the coefficient for lag i + 1. The last
+                // lag, 150, still leaves 40 pairs.
+                l = l + 1;
+
+
+                w.WriteLine(R[i].ToString());
+                Console.WriteLine("{0}", R[i]);
+
+
+
+            }
+            w.Close();
+            Console.ReadLine();
+
+        }
+    }
+}
