@@ -9,7 +9,7 @@ namespace lb7_2
         {
             FileStream fileS;         //входной файл
             StreamReader StreamS;
-            fileS = new FileStream("E:\\Student\\учёба\\3 курс\\МОЭД\\Ri.txt", FileMode.Open, FileAccess.Read);
+            fileS = new FileStream("Ri.txt", FileMode.Open, FileAccess.Read);
             StreamS = new StreamReader(fileS);
             const int N = 139, NN = 100;
             double dt = 0.1;
