@@ -44,15 +44,21 @@ public class ProgramsTests : IDisposable
         File.WriteAllLines(file, lines.Select(Convert.ToString));
     }
 
+    // Readings 1, -1, 1, …: the coefficient of lag l is exactly (-1)^l.
+    static object[] Alternating()
+    {
+        return Enumerable.Range(0, 190).Select(i => (object)(i % 2 == 0 ? 1 : -1)).ToArray();
+    }
+
     [Fact]
     public void Laba7WritesAutocorrelationOfEachLag()
     {
-        Write("TR.txt", Enumerable.Range(0, 190).Cast<object>().ToArray());
+        Write("TR.txt", Alternating());
         Run("laba7");
         double[] r = Read("Ri.txt");
         Assert.Equal(150, r.Length);
         for (int l = 1; l <= 150; l++)
-            Assert.Equal((189.0 - l) / (190 - l), r[l - 1], 1e-9);
+            Assert.Equal(l % 2 == 0 ? 1 : -1, r[l - 1], 1e-9);
     }
 
     [Fact]
@@ -64,7 +70,7 @@ public class ProgramsTests : IDisposable
         double[] s = Read("s.ai");
         Assert.Equal(20, s.Length);
         for (int k = 0; k < 20; k++)
-            Assert.Equal(2 + 0.5 * Math.Cos(0.1 * (k % 10)), s[k], 1e-5);
+            Assert.Equal(1 + Math.Cos(0.1 * (k % 10)) + 0.5 * Math.Cos(0.2 * (k % 10)), s[k], 1e-5);
     }
 
     [Fact]
@@ -81,8 +87,7 @@ public class ProgramsTests : IDisposable
     [Fact]
     public void Form1ButtonFillsGridAndAppendsCoefficients()
     {
-        // Constant readings: with the zero slot of each array, lag t gives (189 - t) / (190 - t).
-        Write("la6.ai", Enumerable.Repeat<object>(2, 190).ToArray());
+        Write("la6.ai", Alternating());
         using (var form = new WindowsApplication1.Form1())
         {
             form.Show();
@@ -95,12 +100,37 @@ public class ProgramsTests : IDisposable
             Assert.Equal(6, file.Length);
             for (int t = 0; t < 3; t++)
             {
-                double r = (189.0 - t) / (190 - t);
+                double r = t % 2 == 0 ? -1 : 1;
                 Assert.Equal(r, double.Parse((string)grid.Rows[t].Cells[0].Value), 1e-5);
                 Assert.Equal(r, file[t], 1e-5);
                 Assert.Equal(r, file[t + 3], 1e-5);
             }
             Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow));
+        }
+    }
+
+    [Fact]
+    public void Form1ButtonRefusesACountItCannotCompute()
+    {
+        Write("la6.ai", Alternating());
+        using (var form = new WindowsApplication1.Form1())
+        {
+            form.Show();
+            int messages = 0;
+            var timer = new System.Windows.Forms.Timer { Interval = 100, Enabled = true };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                {
+                    messages++;
+                    box.Close();
+                }
+            };
+            form.Controls["textBox1"].Text = "abc";
+            ((Button)form.Controls["button1"]).PerformClick();
+            timer.Dispose();
+            Assert.Equal(1, messages);
+            Assert.False(File.Exists("r[i].ai"));
         }
     }
 }

@@ -80,9 +80,8 @@ namespace laba7
 
                     dis = dis + ((it[j] - dis1) * (it[j - l] - dis2));
                 }
-                // The sum is divided by n - l while z and z1 use n - l - 1, so the result is not
-                // bounded exactly by ±1. At l = 1 that is 189 against 188.
-                R[i] = dis / ((n - l) * z * z1);
+                // The sum is divided by n - l - 1, as z and z1 are, so the result lies within ±1.
+                R[i] = dis / ((n - l - 1) * z * z1);
                 // l stays equal to i + 1, so R[i] holds the coefficient for lag i + 1. The last
                 // lag, 150, still leaves 40 pairs.
                 l = l + 1;

@@ -98,22 +98,33 @@ namespace WindowsApplication1
             // leave null entries that float.Parse rejects.
             temp = new string[190];
             int n = 0;
-            while ((text = sr.ReadLine()) != null)
+            try
             {
-                temp[n++] = text;
+                while ((text = sr.ReadLine()) != null)
+                {
+                    temp[n++] = text;
+                }
             }
-            sr.Close();
-            // Non-numeric text throws. Values above 190 give a negative array size below.
-            int m = int.Parse(textBox1.Text);
+            finally
+            {
+                sr.Close();
+            }
+            // Each lag needs two pairs of readings at least: 190 readings give lags 1 to 188.
+            int m;
+            if (!int.TryParse(textBox1.Text, out m) || m < 0 || m > 188)
+            {
+                MessageBox.Show("The number of coefficients must be a whole number from 0 to 188.");
+                return;
+            }
             r = new float[m];
             for (int t = 0; t < m; t++)
             {
-                float[] a = new float[190 - t];
-                float[] b = new float[190 - t];
+                float[] a = new float[189 - t];
+                float[] b = new float[189 - t];
                 float sumA = 0f;
                 float sumB = 0f;
-                // Series a starts one step past the lag. For t=0, a takes temp[1..189] and b takes
-                // temp[0..188]: 189 readings each, with the last slot of both arrays left at 0.
+                // r[t] is the coefficient of lag t + 1. For t=0, a takes temp[1..189] and b takes
+                // temp[0..188]: 189 readings each, filling both arrays.
                 for (int i = 0, j = t + 1; j < temp.Length; i++, j++)
                 {
                     a[i] = float.Parse(temp[j]);
@@ -124,15 +135,13 @@ namespace WindowsApplication1
                     b[i] = float.Parse(temp[j]);
                     sumB += b[i];
                 }
-                // Means divide by 190-t, the array length, including that zero slot.
-                float avgA = sumA / (190 - t);
-                float avgB = sumB / (190 - t);
+                float avgA = sumA / (189 - t);
+                float avgB = sumB / (189 - t);
                 double sigx = 0;
                 for (int i = 0; i < a.Length; i++)
                 {
                     sigx += Math.Pow((a[i] - avgA), 2);
                 }
-                // At t=189 the arrays hold one slot, so this divides by zero.
                 sigx /= a.Length - 1;
                 sigx = Math.Sqrt(sigx);
                 double sigy = 0;
@@ -147,7 +156,7 @@ namespace WindowsApplication1
                 {
                     rtemp += (a[i] - avgA) * (b[i] - avgB);
                 }
-                r[t] = (float)(rtemp / ((190 - t) * sigx * sigy));
+                r[t] = (float)(rtemp / ((188 - t) * sigx * sigy));
                 // Appends, so each click adds its values after earlier runs, even though the grid
                 // was cleared.
                 FileStream fs1 = new FileStream("r[i].ai", FileMode.Append, FileAccess.Write);
