@@ -39,11 +39,11 @@ namespace ConsoleApplication1
                 float su=0;
                 for (int i = 0; i < co; i++)
                 {
-                    su +=(float)(a[i]*(System.Math.Cos((i+1)*x)));
+                    su +=(float)(a[i]*(Math.Cos((i+1)*x)));
                 }
                 // a[i] is the coefficient of lag i+1. Example: a[0]=0.5 and other coefficients zero gives
                 // y = 1 + 2*0.5*cos(x), 2 at x = 0.
-                y=(float)(1+2*su);
+                y=1+2*su;
                 sw.WriteLine(y.ToString());
             }
 
