@@ -13,8 +13,8 @@ namespace laba7
             int clu = 150;
             double z;
             double z1;
-            double dis1;
-            double dis2;
+            double mean1;
+            double mean2;
             double dis;
             double[] it = new double[n];
             int i;
@@ -39,8 +39,8 @@ namespace laba7
 
             for (i = 0; i < clu; i++)
             {
-                dis1 = 0;
-                dis2 = 0;
+                mean1 = 0;
+                mean2 = 0;
                 z = 0;
                 z1 = 0;
                 dis = 0;
@@ -50,26 +50,26 @@ namespace laba7
                 for (j = l; j < n; j++)
                 {
 
-                    dis1 = dis1 + it[j];
+                    mean1 = mean1 + it[j];
 
 
                 }
                 for (j = 0; j < n - l; j++)
                 {
-                    dis2 = dis2 + it[j];
+                    mean2 = mean2 + it[j];
 
                 }
 
-                dis1 = dis1 / (n - l);
-                dis2 = dis2 / (n - l);
+                mean1 = mean1 / (n - l);
+                mean2 = mean2 / (n - l);
 
                 for (j = l; j < n; j++)
                 {
-                    z = z + Math.Pow((it[j] - dis1), 2);
+                    z = z + Math.Pow((it[j] - mean1), 2);
                 }
                 for (j = 0; j < n - l; j++)
                 {
-                    z1 = z1 + Math.Pow((it[j] - dis2), 2);
+                    z1 = z1 + Math.Pow((it[j] - mean2), 2);
                 }
                 z = Math.Sqrt(z / (n - l - 1));
                 z1 = Math.Sqrt(z1 / (n - l - 1));
@@ -78,7 +78,7 @@ namespace laba7
                 for (j = l; j < (n); j++)
                 {
 
-                    dis = dis + ((it[j] - dis1) * (it[j - l] - dis2));
+                    dis = dis + ((it[j] - mean1) * (it[j - l] - mean2));
                 }
                 // The sum is divided by n - l - 1, as z and z1 are, so the result lies within ±1.
                 R[i] = dis / ((n - l - 1) * z * z1);
